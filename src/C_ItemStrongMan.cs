@@ -24,7 +24,9 @@ public class C_ItemStrongMan : MonoBehaviour {
 	}
 
     public void f_Init() {
-    
+        gameObject.SetActive(true);
+        transform.position = m_startPos;
+        m_liftObj.gameObject.SetActive(false);
     }
 
     public void f_PlayGood() {
