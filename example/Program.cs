@@ -88,12 +88,14 @@ public static class Scene {
         return pers;
     }
 
-    // Art and sound are blank placeholders: a name, and a length for clips.
     static Transform Lifted(string name, Transform parent) {
         return Make(name + "_lifted", 0, 2, parent).transform;
     }
 
-    /// <summary>Builds the scene as the scene file would and runs every Awake and Start.</summary>
+    /// <summary>
+    /// Builds the scene as the scene file would and runs every Awake and Start. Art and sound are
+    /// blank placeholders: a name, and a length for clips.
+    /// </summary>
     public static void Load(SystemLanguage language) {
         PlayerLoop.Reset();
         Application.systemLanguage = language;

@@ -27,8 +27,12 @@ public class C_Game4 : MonoBehaviour {
         if (C_Menu.m_typeLocation != C_Enums.me_typeLocation.Game4) return;
 
         if (Input.GetKeyDown(KeyCode.Escape)) {
-            ml_ball.ForEach(_item => _item.f_StopPull());
-            ml_item.ForEach(_item => _item.f_StopPull());
+            for (int i = 0; i < ml_ball.Count; i++) {
+                ml_ball[i].f_StopPull();
+            }
+            for (int i = 0; i < ml_item.Count; i++) {
+                ml_item[i].f_StopPull();
+            }
             CancelInvoke();
             C_Sound.instance.f_StopSound();
             C_Menu.instance.f_Click(C_Enums.me_ButtonType.Back);
@@ -52,8 +56,12 @@ public class C_Game4 : MonoBehaviour {
         if (C_Menu.m_typeLocation != C_Enums.me_typeLocation.Game4) return;
 
         m_NextBall = 1;
-        ml_ball.ForEach(_item => _item.f_Init());
-        ml_item.ForEach(_item => _item.f_Init());
+        for (int i = 0; i < ml_ball.Count; i++) {
+            ml_ball[i].f_Init();
+        }
+        for (int i = 0; i < ml_item.Count; i++) {
+            ml_item[i].f_Init();
+        }
 
         C_Sound.instance.f_PlayAction3(7);
         C_Sound.instance.mh_audioAction3.loop = true;
@@ -78,8 +86,12 @@ public class C_Game4 : MonoBehaviour {
 
     // Another item reached the elephant: it drops every caught ball.
     public void f_fall() {
-        ml_ball.ForEach(_item => _item.f_End());
-        ml_item.ForEach(_item => _item.f_End());
+        for (int i = 0; i < ml_ball.Count; i++) {
+            ml_ball[i].f_End();
+        }
+        for (int i = 0; i < ml_item.Count; i++) {
+            ml_item[i].f_End();
+        }
         Invoke("f_Throw", 1f);
     }
 }
