@@ -23,9 +23,9 @@ public static class Scene {
     /// <summary>Runs one typed command; a mistyped one is reported and the game goes on.</summary>
     public static void Run(string line) {
         string[] w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        if (w.Length == 0) return;
         GameObject target = w.Length > 1 ? GameObject.Find(w[1]) : null;
         float x = 0, y = 0;
-        if (w.Length == 0) return;
         if ((w[0] == "click" && w.Length == 2 || w[0] == "drag" && w.Length == 4) && target == null) {
             Console.WriteLine("nothing named " + w[1] + " is shown");
         }
@@ -82,8 +82,8 @@ public static class Scene {
         return b;
     }
 
-    static C_Pers Pers(string name, float x, float y, Transform parent, string tag = null) {
-        C_Pers pers = Add<C_Pers>(name, x, y, parent, tag);
+    static C_Pers Pers(string name, float x, float y, Transform parent) {
+        C_Pers pers = Add<C_Pers>(name, x, y, parent);
         pers.gameObject.AddComponent<Animator>();
         return pers;
     }

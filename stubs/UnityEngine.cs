@@ -23,7 +23,7 @@ namespace UnityEngine {
         }
         public static Vector3 MoveTowards(Vector3 from, Vector3 to, float maxDelta) {
             float dist = Distance(from, to);
-            if (dist <= maxDelta || dist == 0) return to;
+            if (dist <= maxDelta) return to;
             Vector3 d = to - from;
             float k = maxDelta / dist;
             return new Vector3(from.x + d.x * k, from.y + d.y * k, from.z + d.z * k);
