@@ -84,7 +84,8 @@ public class C_Game5 : MonoBehaviour {
         if (Input.GetMouseButtonDown(0)) {
             m_ray = m_MainCamera2.ScreenPointToRay(Input.mousePosition);
             if (Physics.Raycast(m_ray, out m_raycast, 100)) {
-                if (m_raycast.collider.CompareTag("foto")) {
+                // One photo at a time: a tap while the sequence runs is ignored.
+                if (m_raycast.collider.CompareTag("foto") && !m_cameraMove) {
                     StartCoroutine("f_MakeFoto");
                 }
             }

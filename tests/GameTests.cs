@@ -240,6 +240,7 @@ public class GameTests {
 
         Run("click Photo", "wait 1.7");
         Assert.True(Shown("Frame"));
+        Assert.DoesNotContain("zoom_foto", Run("click Photo"));
         Run("wait 4");
         Assert.False(Shown("Frame"));
         Assert.Equal(start, cap.transform.position);
