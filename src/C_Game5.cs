@@ -158,14 +158,14 @@ public class C_Game5 : MonoBehaviour {
     /// </summary>
     IEnumerator f_MakeFoto() {
         m_cameraMove = true;
-        Animator m_animCamera = m_MainCamera2.GetComponent<Animator>();
+        Animator _animCamera = m_MainCamera2.GetComponent<Animator>();
 
-        m_animCamera.SetBool("zoom_foto", true);
+        _animCamera.SetBool("zoom_foto", true);
 
         // The bool is held only 0.1 s, so the animator sees one trigger-like pulse.
         yield return new WaitForSeconds(0.1f);
 
-        m_animCamera.SetBool("zoom_foto", false);
+        _animCamera.SetBool("zoom_foto", false);
 
         yield return new WaitForSeconds(1.5f);
         C_Sound.instance.f_PlayAction2(26);
