@@ -55,7 +55,7 @@ public class C_Item : MonoBehaviour {
 
     // возвращает правильный ли элемент одевает на слона. true - правильный
     public bool f_SetOnPers() {
-        bool _true = false;
+        bool _isRight = false;
 
         if (Vector3.Distance(transform.position, m_startPos) < 0.6f) {
             transform.parent = m_startParent;
@@ -64,21 +64,21 @@ public class C_Item : MonoBehaviour {
             transform.GetComponent<SpriteRenderer>().sortingOrder = m_startSortL;
             m_isSet = true;
             mc_pers.m_anim.SetBool("joy", true);
-            _true = true;
+            _isRight = true;
 
             C_Sound.instance.f_PlayAction2(16);
         }
         else {
             mc_pers.m_anim.SetBool("wrong", true);
             StartCoroutine("BackItem");
-            _true = false;
+            _isRight = false;
             C_Sound.instance.f_PlayAction2(17);
         }
 
         // Clears both joy and wrong after 1 s, whichever was set.
         Invoke("StopAnim", 1f);
 
-        return _true;
+        return _isRight;
     }
 
     void StopAnim() {
