@@ -27,7 +27,7 @@ public class C_ItemJungler : MonoBehaviour {
     }
 
     public void f_Pull(Transform _point) {
-        transform.position = _point.transform.position;
+        transform.position = _point.position;
         gameObject.SetActive(true);
         // Stops any earlier pull so one object never runs two movements at once.
         StopCoroutine("Pull");
